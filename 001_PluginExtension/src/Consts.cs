@@ -1,5 +1,3 @@
-using Resto.Front.Api.UI;
-
 namespace Plugin.Extension
 {
     public static class Consts
