@@ -6,8 +6,8 @@ using Serilog.Events;
 namespace Plugin.Extension.LogEventSinks
 {
     /// <summary>
-    /// Every level other than Information and Error, including Debug, Verbose and Fatal, is written
-    /// to the host log as a warning.
+    /// Error and Fatal are written to the host log as errors and Information as info; every other
+    /// level, including Debug and Verbose, is written as a warning.
     /// </summary>
     public class IikoSink : ILogEventSink
     {
@@ -22,13 +22,13 @@ namespace Plugin.Extension.LogEventSinks
         {
             var message = logEvent.RenderMessage(_formatProvider);
 
-            // The exception is passed only for Error events; at any other level it is dropped and
-            // only the rendered message is written.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // The exception is passed only for Error and Fatal events; at any other level it is
+            // dropped and only the rendered message is written.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 PluginContext.Log.Error(message, logEvent.Exception);
             }
-            else if (logEvent.Level == LogEventLevel.Error)
+            else if (logEvent.Level >= LogEventLevel.Error)
             {
                 PluginContext.Log.Error(message);
             }
