@@ -8,9 +8,9 @@ namespace Plugin.Extension
         public const int PluginLicenseModuleId = 21016318;
         
         /// <summary>
-        /// PIN of the service user the plugin acts as on the terminal.
+        /// PIN of the service user the plugin acts as on the terminal, from the IIKO_USER_PIN setting.
         /// </summary>
-        public const string IikoUserPin = "000000";
+        public static string IikoUserPin => System.Environment.GetEnvironmentVariable("IIKO_USER_PIN");
 
         public const string SentryDsn = "https://SENTRY_PUBLIC_KEY@sentry.example/49";
                                         
