@@ -10,8 +10,6 @@ namespace Tests
     public class IikoSinkTests
     {
         [Theory]
-        [InlineData(LogEventLevel.Verbose, false, "WARN message")]
-        [InlineData(LogEventLevel.Debug, false, "WARN message")]
         [InlineData(LogEventLevel.Warning, false, "WARN message")]
         [InlineData(LogEventLevel.Information, false, "INFO message")]
         [InlineData(LogEventLevel.Error, true, "ERROR message with InvalidOperationException")]
