@@ -56,7 +56,7 @@ namespace Plugin
             try
             {
                 Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                    "iiko-bellissimo", "0.5.57", "dev");
+                    "iiko-bellissimo", Consts.ReleaseVersion, Consts.ReleaseType);
             }
             catch (Exception e)
             {
@@ -76,17 +76,17 @@ namespace Plugin
         {
             var configuration = new LoggerConfiguration()
                 .Enrich.WithProperty("ProjectName", "iiko-bellissimo")
-                .Enrich.WithProperty("SourceName", "plugin")
-                .Enrich.WithProperty("ReleaseVersion", "0.5.57")
-                .Enrich.WithProperty("ReleaseType", "dev")
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(item =>
                 {
                     item.Dsn = "https://SENTRY_PUBLIC_KEY@sentry.example/0";
                     item.SendDefaultPii = true;
                     item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
-                    item.Environment = "dev";
-                    item.Release = "0.5.57";
+                    item.Environment = Consts.ReleaseType;
+                    item.Release = Consts.ReleaseVersion;
 
                     item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
                     // Information and above become breadcrumbs, and only Warning and above are
